@@ -1,0 +1,38 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class navigation : MonoBehaviour
+{
+    /// <summary>
+    /// Keeps this marker over the target's x and z at a fixed height. Only the target's y rotation
+    /// component is copied, and x and z are zeroed.
+    /// </summary>
+    public virtual void  Update ()
+    {
+        var hedefZ = hedef.transform.position.z;
+        var pozisyon = transform.position;
+        pozisyon.z = hedefZ;
+        transform.position = pozisyon;
+        var hedefX = hedef.transform.position.x;
+        pozisyon = transform.position;
+        pozisyon.x = hedefX;
+        transform.position = pozisyon;
+        var yukseklik = - 3996.617F;
+        pozisyon = transform.position;
+        pozisyon.y = yukseklik;
+        transform.position = pozisyon;
+        var rotasyon = transform.rotation;
+        rotasyon.x = 0;
+        transform.rotation = rotasyon;
+        rotasyon = transform.rotation;
+        rotasyon.z = 0;
+        transform.rotation = rotasyon;
+        var hedefY = hedef.transform.rotation.y;
+        rotasyon = transform.rotation;
+        rotasyon.y = hedefY;
+        transform.rotation = rotasyon;
+    }
+
+    public GameObject hedef;
+}
