@@ -212,7 +212,7 @@ public static class Game
         Make("ground", "zemin", new Vector3(0, -0.5F, 0)).AddComponent<Collider>().size = new Vector3(4000, 1, 4000);
         Make("map marker").AddComponent<navigation>().hedef = taxi;
 
-        var intro = Make("animasyonCamera", position: new Vector3(0, 10, -60));
+        var intro = Make("animasyonCamera", position: new Vector3(3.5F, 1.5F, -43.5F));
         intro.AddComponent<CarCamAround>().target = taxi.transform;
         carCamera = Make("arabaCamera", "MainCamera");
         carCamera.AddComponent<Camera>();

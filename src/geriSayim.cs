@@ -16,6 +16,7 @@ public class geriSayim : MonoBehaviour
             bm = "bm1";
         if (Application.loadedLevelName == "sahne2")
             bm = "bm2";
+        CarCamAround.izin = true;
         AdMob.destroyBanner();
         // Time.timeScale carries over from the previous scene, so it is reset here.
         Time.timeScale = 1;
