@@ -89,8 +89,6 @@ public GameObject araba;
 
 public void OnTriggerStay(Collider nesne){
 	if(nesne.gameObject.tag=="zemin"){
-		// The countdown is never reset here, so once it passes zero the rotation is reset again on
-		// every physics step while the car stays in contact with the ground.
 		saniye-=Time.deltaTime;
 		if(saniye<0){
 		Quaternion rotation=araba.gameObject.transform.rotation;
@@ -105,6 +103,7 @@ public void OnTriggerStay(Collider nesne){
 		rotation=araba.gameObject.transform.rotation;
 		rotation.z=0;
 		araba.gameObject.transform.rotation=rotation;
+		saniye=5;
 		}
 	}
 }
