@@ -5,8 +5,8 @@ using UnityEngine;
 public class navigation : MonoBehaviour
 {
     /// <summary>
-    /// Keeps this marker over the target's x and z at a fixed height. Only the target's y rotation
-    /// component is copied, and x and z are zeroed.
+    /// Keeps this marker over the target's x and z at a fixed height. Only the target's y angle
+    /// is copied, and x and z are zeroed.
     /// </summary>
     public virtual void  Update ()
     {
@@ -22,16 +22,16 @@ public class navigation : MonoBehaviour
         pozisyon = transform.position;
         pozisyon.y = yukseklik;
         transform.position = pozisyon;
-        var rotasyon = transform.rotation;
+        var rotasyon = transform.eulerAngles;
         rotasyon.x = 0;
-        transform.rotation = rotasyon;
-        rotasyon = transform.rotation;
+        transform.eulerAngles = rotasyon;
+        rotasyon = transform.eulerAngles;
         rotasyon.z = 0;
-        transform.rotation = rotasyon;
-        var hedefY = hedef.transform.rotation.y;
-        rotasyon = transform.rotation;
+        transform.eulerAngles = rotasyon;
+        var hedefY = hedef.transform.eulerAngles.y;
+        rotasyon = transform.eulerAngles;
         rotasyon.y = hedefY;
-        transform.rotation = rotasyon;
+        transform.eulerAngles = rotasyon;
     }
 
     public GameObject hedef;

@@ -96,7 +96,7 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 eulerAngles => rotation.eulerAngles;
+        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public void Rotate(Vector3 eulerDegrees) => rotation = rotation * Quaternion.Euler(eulerDegrees);
         public void LookAt(Transform target) => LookAt(target.position);
 
