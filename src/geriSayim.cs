@@ -187,7 +187,8 @@ public class geriSayim : MonoBehaviour
             guiCamera.SetActive(true);
             mapCamera.SetActive(true);
             PauseButtonlar.SetActive(false);
-            Time.timeScale = 0.1F;
+            ustBar.SetActive(true);
+            Time.timeScale = 1;
         }
     }
 

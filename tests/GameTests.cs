@@ -161,6 +161,11 @@ public class GameTests
         Assert.Contains("o: 3", Play("escape"));
         Assert.Contains("o: go", Play("wait 3.5"));
         Assert.Equal(1, Time.timeScale);
+
+        Game.Open();
+        OpenLevel();
+        Assert.Contains("timeYazi1", Play("escape", "wait 1", "escape"));
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -288,12 +293,14 @@ public class GameTests
     }
 
     [Fact]
-    public void MapMarkerFollowsTheTaxi()
+    public void MapMarkerFollowsTheTaxiAndItsHeading()
     {
         OpenLevel();
         Play("drive 30 -60");
         var marker = GameObject.Find("map marker").transform.position;
         Assert.Equal((30F, -3996.617F, -60F), (marker.x, marker.y, marker.z));
+        Play("flip");
+        Assert.Equal(Game.taxi.transform.eulerAngles.y, GameObject.Find("map marker").transform.eulerAngles.y, 1);
     }
 
     [Fact]
