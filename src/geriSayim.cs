@@ -43,7 +43,7 @@ public class geriSayim : MonoBehaviour
                     tusBasildi = true;
                     // enabled is true whenever Update runs, so this pauses while the game buttons
                     // are visible and resumes otherwise.
-                    if (OyunButtonlar.gameObject.active == enabled)
+                    if (OyunButtonlar.active == enabled)
                         Pause();
                     else
                         StartCoroutine(Resume());
@@ -72,9 +72,9 @@ public class geriSayim : MonoBehaviour
             }
             // The warning is shown only while sure is strictly between 9 and 12.
             if (!(sure >= 12) && !(sure <= 9))
-                Son10Saniye.gameObject.SetActive(true);
+                Son10Saniye.SetActive(true);
             else
-                Son10Saniye.gameObject.SetActive(false);
+                Son10Saniye.SetActive(false);
         }
         // Requests the interstitial once, at 5 seconds left, so it can load before Finish displays
         // it.
@@ -97,8 +97,8 @@ public class geriSayim : MonoBehaviour
         // The best score is stored only when it is strictly higher. A missing key reads as 0.
         if (!(musteriAl.money <= PlayerPrefs.GetFloat(bm)))
             PlayerPrefs.SetFloat(bm, musteriAl.money);
-        finalMoney.text = string.Format("{0:0.}", musteriAl.money).ToString();
-        finalMoneyBest.text = string.Format("{0:0.}", PlayerPrefs.GetFloat(bm)).ToString();
+        finalMoney.text = string.Format("{0:0.}", musteriAl.money);
+        finalMoneyBest.text = string.Format("{0:0.}", PlayerPrefs.GetFloat(bm));
         // Slow motion for 0.3 scaled seconds. At scale 0.5 that is about 0.6 real seconds.
         Time.timeScale = 0.5F;
         yield return new WaitForSeconds(0.3F);
@@ -117,8 +117,8 @@ public class geriSayim : MonoBehaviour
     {
         // WaitForSeconds uses scaled time. At 0.1 each 0.1 wait takes about one real second.
         Time.timeScale = 0.1F;
-        animasyonCamera.gameObject.SetActive(false);
-        arabaCamera.gameObject.SetActive(true);
+        animasyonCamera.SetActive(false);
+        arabaCamera.SetActive(true);
         guiCamera.SetActive(true);
         mapCamera.SetActive(true);
         o.text = string.Empty;

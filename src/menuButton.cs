@@ -49,10 +49,10 @@ public class menuButton : MonoBehaviour
     {
         HS1.text = PlayerPrefs.GetFloat("hs1").ToString();
         BD1.text = PlayerPrefs.GetFloat("bd1").ToString();
-        BM1.text = string.Format("{0:0.}", PlayerPrefs.GetFloat("bm1")).ToString();
+        BM1.text = string.Format("{0:0.}", PlayerPrefs.GetFloat("bm1"));
         HS2.text = PlayerPrefs.GetFloat("hs2").ToString();
         BD2.text = PlayerPrefs.GetFloat("bd2").ToString();
-        BM2.text = string.Format("{0:0.}", PlayerPrefs.GetFloat("bm2")).ToString();
+        BM2.text = string.Format("{0:0.}", PlayerPrefs.GetFloat("bm2"));
     }
 
     public virtual void  Update ()

@@ -46,8 +46,8 @@ public class musteriAl : MonoBehaviour
                 nesne.gameObject.SetActive(false);
                 sure = 3;
                 audio.PlayOneShot(ses[1]);
-                ok.gameObject.SetActive(true);
-                musteriKafa.gameObject.SetActive(true);
+                ok.SetActive(true);
+                musteriKafa.SetActive(true);
                 musteriKafa.animation.CrossFade("musteri kafa");
                 // Range(0, 3) gives 0 to 2. The scared face is at i + 3, so kafaTexture needs at
                 // least 6 entries.
@@ -74,7 +74,7 @@ public class musteriAl : MonoBehaviour
                 audio.PlayOneShot(ses[0]);
                 musteriControl.musteriYarat = true;
                 nesne.gameObject.SetActive(false);
-                ok.gameObject.SetActive(false);
+                ok.SetActive(false);
                 sure = 3;
                 musteriAlindi = false;
                 time = 0;
@@ -97,15 +97,15 @@ public class musteriAl : MonoBehaviour
     public virtual IEnumerator kafaKapat ()
     {
         yield return new WaitForSeconds(1);
-        musteriKafa.gameObject.SetActive(false);
+        musteriKafa.SetActive(false);
     }
 
     public virtual void  Update ()
     {
-        timeYazi1.text = string.Format("{0:0.}", time).ToString();
-        timeYazi2.text = string.Format("{0:0.}", time).ToString();
-        moneyYazi1.text = string.Format("{0:0.}", money).ToString();
-        moneyYazi2.text = string.Format("{0:0.}", money).ToString();
+        timeYazi1.text = string.Format("{0:0.}", time);
+        timeYazi2.text = string.Format("{0:0.}", time);
+        moneyYazi1.text = string.Format("{0:0.}", money);
+        moneyYazi2.text = string.Format("{0:0.}", money);
         // Rerolls every frame until a target fits. e ranges over 0 to 19, so hedef needs 20
         // entries.
         if (mesafeOlc)
@@ -137,7 +137,7 @@ public class musteriAl : MonoBehaviour
             if (!(mesafe >= a) && !(mesafe <= b))
             {
                 mesafeOlc = false;
-                hedef[e].gameObject.SetActive(true);
+                hedef[e].SetActive(true);
                 musteriAlindi = true;
                 hedefTrans = hedef[e].transform;
             }
@@ -166,9 +166,9 @@ public class musteriAl : MonoBehaviour
         if (!(time >= 0))
         {
             musteriControl.musteriYarat = true;
-            hedef[e].gameObject.SetActive(false);
+            hedef[e].SetActive(false);
             sure = 3;
-            ok.gameObject.SetActive(false);
+            ok.SetActive(false);
             musteriAlindi = false;
             musteriKafa.animation.CrossFade("musteri kafa gidis");
             time = 0;

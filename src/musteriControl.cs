@@ -25,7 +25,7 @@ public void LateUpdate()
 			musteriSayisi-=1;
 			// Removal runs backwards through musteriKaydi, one pedestrian per frame, until e
 			// reaches zero.
-			musteri[musteriKaydi[e]].gameObject.SetActive(false);
+			musteri[musteriKaydi[e]].SetActive(false);
 			musteriKaydi[e]=0;
 			}else{musterSil=false;}
 			
@@ -42,7 +42,7 @@ public void LateUpdate()
 				int m=Random.Range(0,87);
 				
 				
-				musteri[m].gameObject.SetActive(true);
+				musteri[m].SetActive(true);
 				// musteriKaydi needs at least maxMusteriSayisi slots, because e climbs by one for
 				// each spawn.
 				musteriKaydi[e]=m;

@@ -10,7 +10,7 @@ public class musteriOldur : MonoBehaviour
      if(nesne.gameObject.tag=="Player")
      {
      Instantiate(kan,transform.position,transform.rotation);
-     musteri.gameObject.SetActive(false);
+     musteri.SetActive(false);
      }
  }
 }

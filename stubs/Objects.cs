@@ -38,7 +38,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
         /// <summary>Active only when it and all its parents are.</summary>
         public bool active => activeSelf && (transform.parent == null || transform.parent.gameObject.active);
         public void SetActive(bool value) => activeSelf = value;
