@@ -10,17 +10,14 @@ public class navigation : MonoBehaviour
     /// </summary>
     public virtual void  Update ()
     {
-        var hedefZ = hedef.transform.position.z;
         var pozisyon = transform.position;
-        pozisyon.z = hedefZ;
+        pozisyon.z = hedef.transform.position.z;
         transform.position = pozisyon;
-        var hedefX = hedef.transform.position.x;
         pozisyon = transform.position;
-        pozisyon.x = hedefX;
+        pozisyon.x = hedef.transform.position.x;
         transform.position = pozisyon;
-        var yukseklik = - 3996.617F;
         pozisyon = transform.position;
-        pozisyon.y = yukseklik;
+        pozisyon.y = -3996.617F;
         transform.position = pozisyon;
         var rotasyon = transform.eulerAngles;
         rotasyon.x = 0;
@@ -28,9 +25,8 @@ public class navigation : MonoBehaviour
         rotasyon = transform.eulerAngles;
         rotasyon.z = 0;
         transform.eulerAngles = rotasyon;
-        var hedefY = hedef.transform.eulerAngles.y;
         rotasyon = transform.eulerAngles;
-        rotasyon.y = hedefY;
+        rotasyon.y = hedef.transform.eulerAngles.y;
         transform.eulerAngles = rotasyon;
     }
 
