@@ -55,12 +55,12 @@ public class geriSayim : MonoBehaviour
         // Runs once when sure enters (-5, 0]. Setting it to -10 keeps it out of that range, so
         // Finish does not start again. Example: 0.01 minus a 0.02 frame gives -0.01, which calls
         // Finish.
-        if (!(sure > 0) && !(sure <= - 5))
+        if (sure <= 0 && sure > -5)
         {
             sure = - 10;
             StartCoroutine(Finish());
         }
-        else if (!(sure <= 0))
+        else if (sure > 0)
         {
             // The round clock only runs after the countdown has started.
             if (animasyonBitir)
@@ -71,18 +71,17 @@ public class geriSayim : MonoBehaviour
                 sureYazi2.text = string.Format("{0:0.}", sure) + " sec";
             }
             // The warning is shown only while sure is strictly between 9 and 12.
-            if (!(sure >= 12) && !(sure <= 9))
+            if (sure < 12 && sure > 9)
                 Son10Saniye.SetActive(true);
             else
                 Son10Saniye.SetActive(false);
         }
         // Requests the interstitial once, at 5 seconds left, so it can load before Finish displays
         // it.
-        if (!(sure > 5) && reklamAc)
+        if (sure <= 5 && reklamAc)
         {
             reklamAc = false;
-            if (!reklamAc)
-                AdMob.requestInterstital("ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX", "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX");
+            AdMob.requestInterstital("ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX", "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX");
         }
     }
 
@@ -95,7 +94,7 @@ public class geriSayim : MonoBehaviour
     public virtual IEnumerator Finish ()
     {
         // The best score is stored only when it is strictly higher. A missing key reads as 0.
-        if (!(musteriAl.money <= PlayerPrefs.GetFloat(bm)))
+        if (musteriAl.money > PlayerPrefs.GetFloat(bm))
             PlayerPrefs.SetFloat(bm, musteriAl.money);
         finalMoney.text = string.Format("{0:0.}", musteriAl.money);
         finalMoneyBest.text = string.Format("{0:0.}", PlayerPrefs.GetFloat(bm));

@@ -23,7 +23,7 @@ public class musteriAl : MonoBehaviour
         if (nesne.gameObject.tag == "zemin")
         {
             saniye -= Time.deltaTime;
-            if (!(saniye >= 0))
+            if (saniye < 0)
             {
                 var rotasyon = transform.rotation;
                 rotasyon.x = 0;
@@ -41,7 +41,7 @@ public class musteriAl : MonoBehaviour
         // Leaving resets sure to 3.
         if (nesne.gameObject.tag == "musteri")
         {
-            if (!(sure >= 0))
+            if (sure < 0)
             {
                 nesne.gameObject.SetActive(false);
                 sure = 3;
@@ -61,7 +61,7 @@ public class musteriAl : MonoBehaviour
         // sure is shared with pickup, so dropping off also needs about 3 seconds inside.
         if (nesne.gameObject.tag == "hedef")
         {
-            if (!(sure >= 0))
+            if (sure < 0)
             {
                 // Pay is a base amount plus the remaining seconds times a factor. Example: a = 450
                 // with 20 s left gives 45 + 20*3 = 105.
@@ -134,7 +134,7 @@ public class musteriAl : MonoBehaviour
             mesafe = Vector3.Distance(transform.position, hedef[e].transform.position);
             // Accepts only a target strictly farther than b and nearer than a. Example: for 450
             // that is between 200 and 450.
-            if (!(mesafe >= a) && !(mesafe <= b))
+            if (mesafe < a && mesafe > b)
             {
                 mesafeOlc = false;
                 hedef[e].SetActive(true);
@@ -163,7 +163,7 @@ public class musteriAl : MonoBehaviour
         }
         // Time ran out: the customer leaves with no pay. Setting time to 0 stops this from
         // repeating.
-        if (!(time >= 0))
+        if (time < 0)
         {
             musteriControl.musteriYarat = true;
             hedef[e].SetActive(false);
