@@ -136,8 +136,7 @@ public class geriSayim : MonoBehaviour
         Time.timeScale = 1;
         yield return new WaitForSeconds(1);
         o.text = string.Empty;
-        // -1 is SleepTimeout.NeverSleep, so the screen stays on during play.
-        Screen.sleepTimeout = - 1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     public virtual void  Pause ()

@@ -56,6 +56,11 @@ namespace UnityEngine
         public static int width = 800, height = 480, sleepTimeout;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public static class Application
     {
         public static int loadedLevel { get; internal set; }
