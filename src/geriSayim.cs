@@ -57,7 +57,7 @@ public class geriSayim : MonoBehaviour
         // Finish.
         if (sure <= 0 && sure > -5)
         {
-            sure = - 10;
+            sure = -10;
             StartCoroutine(Finish());
         }
         else if (sure > 0)
